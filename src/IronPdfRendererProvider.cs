@@ -166,9 +166,8 @@ namespace Norrovia.Imaging.Providers.IronPdfProviders
         {
             switch (paperSize)
             {
-                // A2 maps to A4 here.
                 case Norrovia.Imaging.PdfPaperSize.A2:
-                    return IronPdf.Rendering.PdfPaperSize.A4;
+                    return IronPdf.Rendering.PdfPaperSize.A2;
                 case Norrovia.Imaging.PdfPaperSize.A3:
                     return IronPdf.Rendering.PdfPaperSize.A3;
                 case Norrovia.Imaging.PdfPaperSize.A4:
