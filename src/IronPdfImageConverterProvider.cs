@@ -55,24 +55,34 @@ namespace Norrovia.Imaging.Providers.IronPdfProviders
             if (document != null)
             {
                 // 72 DPI. The lowest acceptable quality that can be produced by IronPDF.
-                foreach (var bitmap in document.ToBitmap(72))
+                var bitmaps = document.ToBitmap(72);
+                try
                 {
-                    // Disposing here also covers a caller that stops enumerating early, because
-                    // leaving the iterator runs the pending using blocks.
-                    using (bitmap)
+                    foreach (var bitmap in bitmaps)
                     {
-                        using (var stream = new MemoryStream())
+                        using (bitmap)
                         {
-                            // Each page is encoded as BMP, uncompressed, so every returned array
-                            // holds the full pixel data of one page.
-                            bitmap.Save(stream, ImageFormat.Bmp);
-                            var data = stream.ToArray();
+                            using (var stream = new MemoryStream())
+                            {
+                                // Each page is encoded as BMP, uncompressed, so every returned array
+                                // holds the full pixel data of one page.
+                                bitmap.Save(stream, ImageFormat.Bmp);
+                                var data = stream.ToArray();
 
-                            // Pages render lazily: each page becomes an image only when the caller
-                            // asks for the next item, and each bitmap is disposed once its bytes
-                            // are taken.
-                            yield return data;
+                                // Each page is encoded only when the caller asks for the next item,
+                                // and each bitmap is disposed once its bytes are taken.
+                                yield return data;
+                            }
                         }
+                    }
+                }
+                finally
+                {
+                    // ToBitmap renders every page at once, so a caller that stops enumerating early
+                    // leaves the later pages' bitmaps to be disposed here.
+                    foreach (var bitmap in bitmaps)
+                    {
+                        bitmap.Dispose();
                     }
                 }
             }
@@ -125,8 +135,8 @@ namespace Norrovia.Imaging.Providers.IronPdfProviders
                 {
                     image = item;
 
-                    // Stopping after the first item means the lazy iterator never converts later
-                    // pages, so only page one is rendered.
+                    // Stopping after the first item leaves the iterator, which disposes the other
+                    // pages' bitmaps.
                     break;
                 }
             }
